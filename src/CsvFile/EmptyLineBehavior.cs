@@ -1,0 +1,13 @@
+namespace CsvFile
+{
+    /// <summary>
+    /// Choices for how parsing treats a line with no content.
+    /// </summary>
+    public enum EmptyLineBehavior
+    {
+        NoColumns,
+        EmptyColumn,
+        Ignore,
+        EndOfFile
+    }
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Plain splash that starts ad setup, then opens the main menu after two seconds.
+/// </summary>
+public class Splash : MonoBehaviour
+{
+    public RawImage m_Background;
+    private float m_fTimePassed;
+    private float m_fSplashTime;
+
+    void Awake()
+    {
+    }
+
+    void Start()
+    {
+        m_fSplashTime = 2f;
+        m_fTimePassed = 0f;
+        Helper.LoadBackgroundImage(AppSettings.SPLASH_NAME, m_Background);
+
+        if (AppConfig.MustShowAdmobAds())
+        {
+            Debug.Log("Must show Admob Ads");
+            if (AppConfig.Platform == 0)
+            {
+                // Ads are set up only when Platform is 0. The ID list must hold at least two
+                // entries.
+                string[] usAdUnitIDs = AppConfig.GetAdUnitIDs(AppSettings.language_index, AppConfig.GetDistributionPlatform());
+
+                Helper.InitAdmobAds(usAdUnitIDs[0], usAdUnitIDs[1], AppConfig.ADMOB_COPPA_ON);
+            }
+        }
+
+        if (AppConfig.MustShowUnityAds())
+        {
+            Debug.Log("Must show Unity ads");
+            if (AppConfig.Platform == 0)
+            {
+                Helper.InitUnityAds(AppConfig.GetUnityAdsID(), AppConfig.UNITYADS_TIME_BETWEEN_ADS);
+            }
+        }
+    }
+
+    void Update()
+    {
+        m_fTimePassed += Time.deltaTime;
+        if (m_fTimePassed > m_fSplashTime)
+        {
+            Helper.LoadScene("MenuMain");
+        }
+    }
+}
