@@ -290,10 +290,10 @@ public static class AppConfig
 
     public static EBuildType GetBuildType()
     {
-        string sType = AppParameters.Get.releaseType;
+        string sType = AppParameters.Get.releaseType.ToLowerInvariant();
 
         // Checks run in this order and the first match wins, so a release type containing both
-        // "full" and "free" counts as FULL. Contains is case-sensitive.
+        // "full" and "free" counts as FULL. The match ignores case, so "Free" counts as FREE.
         if (sType.Contains("full"))
         {
             return EBuildType.FULL;

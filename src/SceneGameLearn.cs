@@ -55,12 +55,12 @@ public class SceneGameLearn : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.RightArrow))
         {
             PlayButtonSound();
-            LoadNextPuzzle(true);
+            LoadNextPuzzle(false);
         }
         if (Input.GetKeyDown(KeyCode.LeftArrow))
         {
             PlayButtonSound();
-            LoadNextPuzzle(false);
+            LoadNextPuzzle(true);
         }
     }
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ArabicSupport;
+using PygmyMonkey.AdvancedBuilder;
 
 /// <summary>
 /// First-run licence and cookie notice. Once the user agrees, later launches skip straight to the
@@ -35,6 +36,17 @@ public class SceneStartup : MonoBehaviour
         // Settings load first because the language code and the usage count read below come from
         // them.
         AppSettings.Load();
+
+        // Every platform branch reads the platform, which the build's parameters name.
+        switch (AppParameters.Get.platformType)
+        {
+            case "Android": AppConfig.Platform = AppConfig.PF_ANDROID; break;
+            case "iOS": AppConfig.Platform = AppConfig.PF_IOS; break;
+            case "WP8": AppConfig.Platform = AppConfig.PF_WP8; break;
+            case "WebGL": AppConfig.Platform = AppConfig.PF_WEB; break;
+            case "Standalone": AppConfig.Platform = AppConfig.PF_STANDALONE; break;
+        }
+        AppConfig.InitPhysicalScreenSize();
 
         UIColors.button_color = m_colButton;
         UIColors.flat_button_color = m_colFlatButton;
@@ -138,11 +150,11 @@ public class SceneStartup : MonoBehaviour
     {
         if (AppConfig.Platform == 1)
         {
-            Application.OpenURL("http://www.appstudio.example/end-user-licence-agreements-apps/eula-ios/");
+            Application.OpenURL(AppConfig.EULA_IOS_URL);
         }
         else
         {
-            Application.OpenURL("http://www.appstudio.example/end-user-licence-agreements-apps/eula_en/");
+            Application.OpenURL(AppConfig.EULA_URL);
         }
     }
 
@@ -160,7 +172,7 @@ public class SceneStartup : MonoBehaviour
 
     public void OpenPrivacyPolicyLink()
     {
-        Application.OpenURL("http://www.appstudio.example/apps-privacy-policy/");
+        Application.OpenURL(AppConfig.PRIVACY_URL);
     }
 
     public void OnButtonContinueClick()
