@@ -39,14 +39,17 @@ public static class Helper
         text.text = (bFixRTL && AndroidStringsReader.IsRight2Left) ? ArabicFixer.Fix(sText) : sText;
     }
 
+    /// <summary>
+    /// Hidden objects too: their text is ready when they are shown.
+    /// </summary>
     public static void SetChildText(GameObject go, string sText, bool bFixRTL = false, bool bSetFontSize = false)
     {
-        SetText(go.GetComponentInChildren<Text>(), sText, bFixRTL, bSetFontSize);
+        SetText(go.GetComponentInChildren<Text>(true), sText, bFixRTL, bSetFontSize);
     }
 
     public static string GetChildText(GameObject go)
     {
-        return go.GetComponentInChildren<Text>().text;
+        return go.GetComponentInChildren<Text>(true).text;
     }
 
     /// <summary>

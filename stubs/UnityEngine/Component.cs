@@ -11,7 +11,7 @@ namespace UnityEngine
         public Transform transform { get { return m_gameObject.transform; } }
 
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
+        public T GetComponentInChildren<T>(bool bIncludeInactive = false) { return m_gameObject.GetComponentInChildren<T>(bIncludeInactive); }
         public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
         public void SendMessage(string sMethodName, object oValue = null) { m_gameObject.SendMessage(sMethodName, oValue); }
 

@@ -56,29 +56,29 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>(bool bIncludeInactive = false)
         {
-            T[] arr = GetComponentsInChildren<T>();
+            T[] arr = GetComponentsInChildren<T>(bIncludeInactive);
             return arr.Length > 0 ? arr[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>()
+        public T[] GetComponentsInChildren<T>(bool bIncludeInactive = false)
         {
             List<T> list = new List<T>();
-            CollectComponents(list);
+            CollectComponents(list, bIncludeInactive);
             return list.ToArray();
         }
 
-        private void CollectComponents<T>(List<T> list)
+        private void CollectComponents<T>(List<T> list, bool bIncludeInactive)
         {
-            if (!activeInHierarchy) return;
+            if (!bIncludeInactive && !activeInHierarchy) return;
             foreach (Component c in m_listComponents)
             {
                 if (c is T t) list.Add(t);
             }
             foreach (Transform tChild in m_transform.m_listChildren)
             {
-                tChild.gameObject.CollectComponents(list);
+                tChild.gameObject.CollectComponents(list, bIncludeInactive);
             }
         }
 

@@ -13,7 +13,21 @@ namespace UnityEngine.Events
         private List<UnityAction> m_listActions = new List<UnityAction>();
 
         public void AddListener(UnityAction action) { m_listActions.Add(action); }
-        public void Invoke() { foreach (UnityAction action in m_listActions.ToArray()) action(); }
+        // As in Unity, an exception in a listener is logged and the others still run.
+        public void Invoke()
+        {
+            foreach (UnityAction action in m_listActions.ToArray())
+            {
+                try
+                {
+                    action();
+                }
+                catch (System.Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
+        }
     }
 }
 

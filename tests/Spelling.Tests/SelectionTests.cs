@@ -53,6 +53,10 @@ public class SelectionTests : GameTest
         Assert.Contains("TrialInfo: \"Gratuite: 50 mots   Complète: 250+ mots\"", sScreen);
         Assert.DoesNotContain("PractiseWords", sScreen);
         Assert.True(sScreen.IndexOf("[ExtraLetters]") < sScreen.IndexOf("[WordLength]"));
+        Assert.Contains("[ExtraLetters] \"Lettres en plus: oui\"", Do("click ExtraLetters"));
+        Assert.Contains("[WordLength] \"Longueur: 2-8\"", Do("click WordLength"));
+        m_player = new Player(m_sDataDir, false, "Startup");
+        Assert.Contains("[ExtraLetters] \"Lettres en plus: oui\"", Do("wait 2.5", "click Exercises"));
     }
 
     [Fact]
