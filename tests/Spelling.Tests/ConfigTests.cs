@@ -19,6 +19,27 @@ public class ConfigTests : GameTest
     }
 
     [Fact]
+    public void PackagesLinksAndAdsFollowPlatformStoreAndBuild()
+    {
+        AppSettings.Load();
+        AppConfig.Platform = AppConfig.PF_ANDROID;
+        Assert.Equal("com.daltetec.goo.spelling.en.v2.full", AppConfig.GetPackageNameFull());
+        Assert.Equal("com.daltetec.goo.spelling.en.v2.free", AppConfig.GetPackageNameFree());
+        Assert.Equal("http://play.google.com/store/apps/details?id=com.daltetec.goo.spelling.en.v2.free", AppConfig.GetShareLinkApp());
+        Assert.True(AppConfig.MustShowAds());
+        Assert.False(AppConfig.IsLimitedVersion());
+        AppParameters.Get.distributionPlatform = AppConfig.AB_DISTR_PLATFORM_AMAZON;
+        Assert.Equal("amzn://apps/android?p=a.b", AppConfig.GetStoreLinkForApp("a.b"));
+        Assert.Equal(new[] { AppConfig.AMAZON_SPELLING_DE_AD_UNIT_ID, AppConfig.AMAZON_SPELLING_DE_AD_UNIT_ID_INTERSTITIAL }, AppConfig.GetAdUnitIDs(1, "amazonstore"));
+        AppConfig.Platform = AppConfig.PF_IOS;
+        Assert.False(AppConfig.MustShowAds());
+        Assert.True(AppConfig.IsLimitedVersion());
+        AppConfig.Platform = AppConfig.PF_ANDROID;
+        AppParameters.Get.releaseType = AppConfig.AB_RELEASE_TYPE_FULL;
+        Assert.False(AppConfig.MustShowAds());
+    }
+
+    [Fact]
     public void SettingsAreKeptAcrossSaveAndLoad()
     {
         AppSettings.Load();

@@ -22,6 +22,7 @@ public abstract class GameTest : IDisposable
     {
         AppParameters.Get.releaseType = AppConfig.AB_RELEASE_TYPE_FREE;
         AppParameters.Get.platformType = "Android";
+        AppParameters.Get.distributionPlatform = AppConfig.AB_DISTR_PLATFORM_GOOGLE;
         AppConfig.Platform = AppConfig.PF_UNKNOWN;
         AppConfig.eAdNetwork = AppConfig.EAdNetwork.ADMOB;
         AppConfig.ADMOB_COPPA_ON = true;
