@@ -12,8 +12,6 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        internal byte[] m_arrData;
-
         public Texture2D(int iWidth, int iHeight) { width = iWidth; height = iHeight; }
 
         public bool LoadImage(byte[] arrData)
@@ -22,7 +20,6 @@ namespace UnityEngine
             if (arrData == null || arrData.Length < 24 || arrData[0] != 0x89 || arrData[1] != (byte)'P') return false;
             width = (arrData[16] << 24) | (arrData[17] << 16) | (arrData[18] << 8) | arrData[19];
             height = (arrData[20] << 24) | (arrData[21] << 16) | (arrData[22] << 8) | arrData[23];
-            m_arrData = arrData;
             return true;
         }
     }

@@ -37,8 +37,6 @@ namespace UnityEngine
 
         internal static void Reload() { m_dictValues = null; }
 
-        public static bool HasKey(string sKey) { return Values.ContainsKey(sKey); }
-
         public static int GetInt(string sKey, int iDefault = 0)
         {
             int iValue;
