@@ -483,8 +483,8 @@ public static class AppConfig
         }
         else if (AppConfig.Platform == PF_IOS)
         {
-            // The iOS share link is returned with its {0} placeholder unfilled.
-            sLink = SHARE_APP_LINK_IOS_FORMAT;
+            // The store address takes the product name in lower case without spaces.
+            sLink = string.Format(SHARE_APP_LINK_IOS_FORMAT, GetAppName().Replace(" ", string.Empty).ToLowerInvariant());
         }
 
         return sLink;

@@ -83,6 +83,11 @@ public class PreStartup : MonoBehaviour
             String[] arrStringsA = sWWW.Split(separators, StringSplitOptions.RemoveEmptyEntries);
             List<String> mylist = new List<String>(arrStringsA);
             InitAdNetwork(mylist);
+            www.Dispose();
+        }
+        else
+        {
+            www.Dispose();
         }
         // Set on every outcome, so a failed or empty download never keeps the splash open.
         m_bWWWFinished = true;

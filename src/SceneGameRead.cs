@@ -493,6 +493,7 @@ public class SceneGameRead : MonoBehaviour
 		if (m_bFinished)
 		{
 			LeaveScene();
+			return;
 		}
 		else if (m_puzzle.GetPuzzleNr() + 1 == m_iNrOfWordsInTest)
 		{

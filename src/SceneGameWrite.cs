@@ -728,6 +728,7 @@ public class SceneGameWrite : MonoBehaviour
 		// leave the scene when game is finished
 		if (m_bFinished) {
 			LeaveScene();
+			return;
 		} else if (m_puzzle.GetPuzzleNr () + 1 == m_iNrOfWordsInTest) {
 			m_bFinished = true;	// end of the round
 		} else {

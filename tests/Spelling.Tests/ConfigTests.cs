@@ -32,6 +32,7 @@ public class ConfigTests : GameTest
         Assert.Equal("amzn://apps/android?p=a.b", AppConfig.GetStoreLinkForApp("a.b"));
         Assert.Equal(new[] { AppConfig.AMAZON_SPELLING_DE_AD_UNIT_ID, AppConfig.AMAZON_SPELLING_DE_AD_UNIT_ID_INTERSTITIAL }, AppConfig.GetAdUnitIDs(1, "amazonstore"));
         AppConfig.Platform = AppConfig.PF_IOS;
+        Assert.Equal("http://appstore.com/daltetecllp/spelling", AppConfig.GetShareLinkApp());
         Assert.False(AppConfig.MustShowAds());
         Assert.True(AppConfig.IsLimitedVersion());
         AppConfig.Platform = AppConfig.PF_ANDROID;
