@@ -332,7 +332,7 @@ public class SceneGameRead : MonoBehaviour
 			{
 				sFileName = m_listExtraImages[iListIndex++] + ".jpg";
 			}
-			string sPrefix = (AppConfig.Platform == 0) ? string.Empty : "file://";
+			string sPrefix = (AppConfig.Platform == AppConfig.PF_ANDROID) ? string.Empty : "file://";
 			string sPath = System.IO.Path.Combine(sPrefix + Application.streamingAssetsPath, sFileName);
 			Debug.Log("image path: " + sPath);
 

@@ -65,8 +65,8 @@ public class SceneGameSelection : MonoBehaviour {
 			InitTrialInfo();
 		}
 
-		// The child lock applies on platform 1 and in the dev version.
-		m_bUseChildLock = (AppConfig.Platform == 1 || AppConfig.IsDevVersion());
+		// The child lock applies on iOS and in the dev version.
+		m_bUseChildLock = (AppConfig.Platform == AppConfig.PF_IOS || AppConfig.IsDevVersion());
 
 		bool bLanguageIsFrench = (String.Compare(AppSettings.GetLanguageCode(-1), "fr", true) == 0);
 		if (bLanguageIsFrench)
@@ -241,20 +241,20 @@ public class SceneGameSelection : MonoBehaviour {
 		// The lock dialog is hidden first, because this also runs as the lock's continue callback.
 		HideChildLockDialog();
 		
-		// On platform 0 the link opens only for the GooglePlay and AmazonStore distribution
+		// On Android the link opens only for the GooglePlay and AmazonStore distribution
 		// platforms. Other values do nothing.
-		if (AppConfig.Platform == 0)
+		if (AppConfig.Platform == AppConfig.PF_ANDROID)
 		{
-			if (AppConfig.GetDistributionPlatform().Equals("GooglePlay"))
+			if (AppConfig.GetDistributionPlatform().Equals(AppConfig.AB_DISTR_PLATFORM_GOOGLE))
 			{
 				Application.OpenURL(AppConfig.GetStoreLinkForApp(AppConfig.GetPackageNameFull()));
 			}
-			else if (AppConfig.GetDistributionPlatform().Equals("AmazonStore"))
+			else if (AppConfig.GetDistributionPlatform().Equals(AppConfig.AB_DISTR_PLATFORM_AMAZON))
 			{
 				Application.OpenURL(AppConfig.GetStoreLinkForApp(AppConfig.GetPackageNameFull()));
 			}
 		}
-		else if (AppConfig.Platform == 1)
+		else if (AppConfig.Platform == AppConfig.PF_IOS)
 		{
 			string iAppID = AppConfig.GetAppIDiOS(AppSettings.GetLanguageCode(-1), true);
 			Log.Msg("iOS app ID: " + iAppID);

@@ -111,7 +111,7 @@ public class SceneStartup : MonoBehaviour
 
         // The lock guards only the external links. Dev builds enable it too, so it can be tested
         // on any platform.
-        m_bUseChildLock = (AppConfig.Platform == 1 || AppConfig.IsDevVersion());
+        m_bUseChildLock = (AppConfig.Platform == AppConfig.PF_IOS || AppConfig.IsDevVersion());
     }
 
     private void ContinueApp()
@@ -121,8 +121,7 @@ public class SceneStartup : MonoBehaviour
         AppSettings.app_usage++;
         AppSettings.Save();
 
-        // Platform 1 is the same value that selects the iOS EULA link.
-        if(AppConfig.Platform == 1)
+        if(AppConfig.Platform == AppConfig.PF_IOS)
         {
             Helper.LoadScene("Splash_iOS");
         }
@@ -148,7 +147,7 @@ public class SceneStartup : MonoBehaviour
 
     public void OpenEULALink()
     {
-        if (AppConfig.Platform == 1)
+        if (AppConfig.Platform == AppConfig.PF_IOS)
         {
             Application.OpenURL(AppConfig.EULA_IOS_URL);
         }

@@ -23,10 +23,9 @@ public class Splash : MonoBehaviour
         if (AppConfig.MustShowAdmobAds())
         {
             Debug.Log("Must show Admob Ads");
-            if (AppConfig.Platform == 0)
+            if (AppConfig.Platform == AppConfig.PF_ANDROID)
             {
-                // Ads are set up only when Platform is 0. The ID list must hold at least two
-                // entries.
+                // Ads are set up only on Android. The ID list must hold at least two entries.
                 string[] usAdUnitIDs = AppConfig.GetAdUnitIDs(AppSettings.language_index, AppConfig.GetDistributionPlatform());
 
                 Helper.InitAdmobAds(usAdUnitIDs[0], usAdUnitIDs[1], AppConfig.ADMOB_COPPA_ON);
@@ -36,7 +35,7 @@ public class Splash : MonoBehaviour
         if (AppConfig.MustShowUnityAds())
         {
             Debug.Log("Must show Unity ads");
-            if (AppConfig.Platform == 0)
+            if (AppConfig.Platform == AppConfig.PF_ANDROID)
             {
                 Helper.InitUnityAds(AppConfig.GetUnityAdsID(), AppConfig.UNITYADS_TIME_BETWEEN_ADS);
             }
