@@ -455,7 +455,7 @@ public static class AppConfig
             }
             else if (GetDistributionPlatform() == AB_DISTR_PLATFORM_AMAZON)
             {
-                sLink = string.Format("amzn://apps/android?p={0}", sPackageName);
+                sLink = string.Format(APP_LINK_AMAZON_FORMAT, sPackageName);
             }
         }
         else if (AppConfig.Platform == PF_IOS)
@@ -634,7 +634,7 @@ public static class AppConfig
     {
         // The file name is built as APP_NAME_platformType_distributionPlatform.txt under the
         // appconfig base path. For example, it could be "Spelling_V2_Android_GooglePlay.txt".
-        return "http://www.daltetec.example/appconfig/" + APP_NAME + "_" + AppParameters.Get.platformType + "_" + AppParameters.Get.distributionPlatform + ".txt";
+        return BAS_AD_NETWORK_CFG_BASE_URL + APP_NAME + "_" + AppParameters.Get.platformType + "_" + AppParameters.Get.distributionPlatform + ".txt";
     }
 
     public static void SetAdNetworkByString(string sAdNetwork)

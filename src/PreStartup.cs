@@ -35,7 +35,7 @@ public class PreStartup : MonoBehaviour
         // Leaves for "Startup" only once the ad config request has ended, whether it succeeded,
         // failed or timed out, and the splash has shown for more than 2 seconds.
         m_fTimePassed += Time.deltaTime;
-        if (m_bWWWFinished && m_fTimePassed > 2.0f)
+        if (m_bWWWFinished && m_fTimePassed > AppConfig.SPLASH_TIME)
         {
             Helper.LoadScene("Startup");
         }

@@ -32,7 +32,7 @@ public class SceneGameLearn : MonoBehaviour
     {
         // When practising numbers, the letter limit is fixed at 12 instead of the max_letters
         // setting.
-        m_puzzle = new WordPuzzle(0, AppSettings.GetLanguageCode(-1), AppSettings.practise_numbers ? 12 : AppSettings.max_letters,
+        m_puzzle = new WordPuzzle(0, AppSettings.GetLanguageCode(-1), AppSettings.practise_numbers ? AppSettings.MAX_WORD_LENGTH : AppSettings.max_letters,
             AppSettings.practise_numbers, false, true, AppConfig.IsLimitedVersion());
         // The test length is the smaller of the available words and words_per_test.
         m_iNrOfWordsInTest = Math.Min(m_puzzle.GetNrOfWords(), AppSettings.words_per_test);

@@ -108,7 +108,7 @@ public class SceneGameRead : MonoBehaviour
 
 
 		// Number practice always passes 12 as the length limit and ignores max_letters.
-		m_puzzle = new WordPuzzle(0, AppSettings.GetLanguageCode(-1), AppSettings.practise_numbers ? 12 : AppSettings.max_letters, AppSettings.practise_numbers, true, false, AppConfig.IsLimitedVersion());
+		m_puzzle = new WordPuzzle(0, AppSettings.GetLanguageCode(-1), AppSettings.practise_numbers ? AppSettings.MAX_WORD_LENGTH : AppSettings.max_letters, AppSettings.practise_numbers, true, false, AppConfig.IsLimitedVersion());
 		// Example: with 40 available words and words_per_test 10 the test has 10 words; with 6
 		// available words it has 6.
 		m_iNrOfWordsInTest = Math.Min(m_puzzle.GetNrOfWords(), AppSettings.words_per_test);
@@ -442,7 +442,7 @@ public class SceneGameRead : MonoBehaviour
 			}
 			else
 			{
-				m_arrWordImages[i].rectTransform.parent.GetComponent<Image>().color = new Color32(0,0,0,0);
+				m_arrWordImages[i].rectTransform.parent.GetComponent<Image>().color = m_ColorNone;
 			}
 		}
 		// The return value is always -1.

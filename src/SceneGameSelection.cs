@@ -171,7 +171,7 @@ public class SceneGameSelection : MonoBehaviour {
 		// resets view_words_word_nr to 0.
 		AppSettings.max_letters += 2;
 		AppSettings.view_words_word_nr = 0;
-		if (AppSettings.max_letters > 12)
+		if (AppSettings.max_letters > AppSettings.MAX_WORD_LENGTH)
 		{
 			AppSettings.max_letters = 4;
 		}

@@ -104,7 +104,7 @@ public class SceneGameWrite : MonoBehaviour
 
 		// Practising numbers always allows 12 letters; otherwise the user's maximum letter count
 		// applies.
-		m_puzzle = new WordPuzzle(0, AppSettings.GetLanguageCode(), AppSettings.practise_numbers ? 12 : AppSettings.max_letters, AppSettings.practise_numbers, true, true, AppConfig.IsLimitedVersion());
+		m_puzzle = new WordPuzzle(0, AppSettings.GetLanguageCode(), AppSettings.practise_numbers ? AppSettings.MAX_WORD_LENGTH : AppSettings.max_letters, AppSettings.practise_numbers, true, true, AppConfig.IsLimitedVersion());
 		// A test never asks more words than the puzzle holds, even if words_per_test is larger.
 		m_iNrOfWordsInTest = Math.Min(m_puzzle.GetNrOfWords(), AppSettings.words_per_test);
 

@@ -16,7 +16,7 @@ public class Splash : MonoBehaviour
 
     void Start()
     {
-        m_fSplashTime = 2f;
+        m_fSplashTime = AppConfig.SPLASH_TIME;
         m_fTimePassed = 0f;
         Helper.LoadBackgroundImage(AppSettings.SPLASH_NAME, m_Background);
 

@@ -13,7 +13,7 @@ public class Splash_iOS : MonoBehaviour
 
     void Awake()
     {
-        m_fSplashTime = 5f;
+        m_fSplashTime = AppConfig.SPLASH_TIME_IOS;
         m_fTimePassed = 0f;
         Helper.LoadBackgroundImage(AppSettings.SPLASH_NAME, m_Background);
     }
