@@ -80,9 +80,7 @@ public class PreStartup : MonoBehaviour
             string[] separators = { "\n", "\r\n" };
             // The file is split into lines with blank lines removed. Each "[KEY]" line is followed
             // by its value line.
-            String[] arrStringsA = sWWW.Split(separators, StringSplitOptions.RemoveEmptyEntries);
-            List<String> mylist = new List<String>(arrStringsA);
-            InitAdNetwork(mylist);
+            InitAdNetwork(new List<String>(sWWW.Split(separators, StringSplitOptions.RemoveEmptyEntries)));
             www.Dispose();
         }
         else

@@ -23,7 +23,7 @@ public class PrefPanel : MonoBehaviour
         }
 
         m_cgForPanel.alpha = bShow ? 1 : 0;
-        m_cgForPanel.interactable = bShow ? true : false;
+        m_cgForPanel.interactable = bShow;
         m_bVisible = bShow;
     }
 

@@ -336,11 +336,9 @@ public class SceneGameRead : MonoBehaviour
 			string sPath = System.IO.Path.Combine(sPrefix + Application.streamingAssetsPath, sFileName);
 			Debug.Log("image path: " + sPath);
 
-			WWW www_correct_WWW = new WWW(sPath);
-
 			// Each loading coroutine marks its slot busy in m_LoadingImageCheck, and clicks are
 			// ignored until it finishes.
-			StartCoroutine(WWWLoadImage(www_correct_WWW, m_arrWordImages[i], m_LoadingImageCheck, i));
+			StartCoroutine(WWWLoadImage(new WWW(sPath), m_arrWordImages[i], m_LoadingImageCheck, i));
 		}
 	}
 	

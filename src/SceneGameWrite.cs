@@ -92,7 +92,7 @@ public class SceneGameWrite : MonoBehaviour
 	{
 		m_listQuestionResult = new List<QuestionResult>();
 		// Case-insensitive match, so both "de" and "DE" count as German.
-		m_bGerman = (string.Compare(AppSettings.GetLanguageCode(), "de", true) == 0) ? true : false;
+		m_bGerman = (string.Compare(AppSettings.GetLanguageCode(), "de", true) == 0);
 		Log.Msg(m_bGerman == true ? "this is german" : "not german");
 		string sItemRelPath = "theme_jungle";
 		
@@ -168,7 +168,7 @@ public class SceneGameWrite : MonoBehaviour
 		// some delay to simulate mecanic looking animation..
 		for (int i=0; i<m_arrFinishedApes.Length; i++) {
 			// Each cup starts 0.8 s after the previous one: cup 0 at 0 s, cup 4 at 3.2 s.
-			StartCoroutine(CoroutinePlayRewardAnimation(i, (float)i*0.8f));
+			StartCoroutine(CoroutinePlayRewardAnimation(i, i*0.8f));
 		}
 	}
 
@@ -194,7 +194,7 @@ public class SceneGameWrite : MonoBehaviour
 		int i=1;
 		foreach(QuestionResult result in m_listQuestionResult)
 		{
-			GameObject goReportElement = Instantiate(m_PrefabReportItem) as GameObject;
+			GameObject goReportElement = Instantiate(m_PrefabReportItem);
 			m_listReportElements.Add (goReportElement);
 			goReportElement.transform.SetParent (m_gridReport.transform,false);
 			goReportElement.GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
@@ -223,7 +223,7 @@ public class SceneGameWrite : MonoBehaviour
 
 		for(int i=0; i<iNrOfLetters; i++)
 		{
-			GameObject goLetterTile = Instantiate (m_PrefabLetterTile) as GameObject;
+			GameObject goLetterTile = Instantiate (m_PrefabLetterTile);
 			goLetterTile.transform.SetParent(m_goGridWord.transform,false);
 			InitLetterTile(goLetterTile, string.Empty, m_ColorLightBlueTrans, false);
 		}
@@ -235,7 +235,7 @@ public class SceneGameWrite : MonoBehaviour
 		ClearGridTiles (m_goGridSource);
 		foreach(string sLetter in m_puzzleWord.m_listLetters)
 		{
-			GameObject goLetterTile = Instantiate (m_PrefabLetterTile) as GameObject;
+			GameObject goLetterTile = Instantiate (m_PrefabLetterTile);
 			goLetterTile.GetComponent<RectTransform>().SetParent(m_goGridSource.transform,false);
 			InitLetterTile(goLetterTile, sLetter, m_ColorBlue, true);
 		}
@@ -539,7 +539,7 @@ public class SceneGameWrite : MonoBehaviour
 			ClearGridTiles(m_goGridSource);
 			foreach(char chLetter in m_puzzleWord.m_sTranslation)
 			{
-				goLetterTile = Instantiate (m_PrefabLetterTile) as GameObject;
+				goLetterTile = Instantiate (m_PrefabLetterTile);
 				goLetterTile.GetComponent<RectTransform>().SetParent(m_goGridSource.transform,false);
 				string sLetter = chLetter.ToString();
 				sLetter = m_puzzle.SetLetterCase (sLetter, true);

@@ -49,8 +49,7 @@ public class WordPuzzle
 
         Log.Msg("Path: " + sBasePath);
 
-        TextAsset obj1 = (TextAsset)Resources.Load(sBasePath) as TextAsset;
-        var reader = new StringReader(obj1.text);
+        var reader = new StringReader(Resources.Load<TextAsset>(sBasePath).text);
 
         string sLine;
         int iTotal = 0;
@@ -276,10 +275,7 @@ public class WordPuzzle
         }
         for (int i = 0; i < iNr; i++)
         {
-            string sEnglish;
-            PuzzleWord puzzleWord = randomPuzzleWordList[i];
-            sEnglish = puzzleWord.m_sEnglish;
-            pictureNames.Add(sEnglish);
+            pictureNames.Add(randomPuzzleWordList[i].m_sEnglish);
         }
 
         return pictureNames;

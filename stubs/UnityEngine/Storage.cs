@@ -64,8 +64,6 @@ namespace UnityEngine
     {
         private static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
-        public static Object Load(string sPath) { return Load(sPath, typeof(Object)); }
-
         public static T Load<T>(string sPath) where T : Object { return Load(sPath, typeof(T)) as T; }
 
         private static Object Load(string sPath, Type type)
