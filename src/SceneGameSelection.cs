@@ -256,10 +256,10 @@ public class SceneGameSelection : MonoBehaviour {
 		}
 		else if (AppConfig.Platform == AppConfig.PF_IOS)
 		{
-			string iAppID = AppConfig.GetAppIDiOS(AppSettings.GetLanguageCode(-1), true);
-			Log.Msg("iOS app ID: " + iAppID);
-			Log.Msg("Store Link: " + AppConfig.GetStoreLinkForApp(iAppID));
-			Application.OpenURL(AppConfig.GetStoreLinkForApp(iAppID));
+			string sAppID = AppConfig.GetAppIDiOS(AppSettings.GetLanguageCode(-1), true);
+			Log.Msg("iOS app ID: " + sAppID);
+			Log.Msg("Store Link: " + AppConfig.GetStoreLinkForApp(sAppID));
+			Application.OpenURL(AppConfig.GetStoreLinkForApp(sAppID));
 		}
 	}
 

@@ -64,7 +64,7 @@ public class SceneGameWrite : MonoBehaviour
 	private int							m_iNrOfWordsInTest;
 
 	private GameObject					m_goLastClickedTile;
-	private Color						m_goLastClickedColor;
+	private Color						m_ColorLastClicked;
 	private Color32						m_ColorBlue = new Color32(66, 92, 169, 0xFF);
 	private Color32						m_ColorLightBlueTrans = new Color32(0, 0, 0, 90);
 	private Color32						m_ColorGreen = new Color32(51, 160, 72, 0xFF);
@@ -212,7 +212,7 @@ public class SceneGameWrite : MonoBehaviour
 	{
 		ShowGamePanel();
 	}
-	#region Word and Title Gridding
+	#region Word and Tile Gridding
 
 	private void InitWordTiles()
 	{
@@ -230,7 +230,7 @@ public class SceneGameWrite : MonoBehaviour
 		UpdateGridSizeAndPos(m_goGridWord);
 	}
 
-	private void InitSourceTitles()
+	private void InitSourceTiles()
 	{
 		ClearGridTiles (m_goGridSource);
 		foreach(string sLetter in m_puzzleWord.m_listLetters)
@@ -384,7 +384,7 @@ public class SceneGameWrite : MonoBehaviour
 		Helper.LoadCompressedResourceImageToSprite(sResFilePath, m_imageWord);
 
 		InitWordTiles ();	// set letter spots that will be filled by dragging
-		InitSourceTitles();	// set source letters
+		InitSourceTiles();	// set source letters
 		UpdateScreen();
 	}
 
@@ -573,12 +573,12 @@ public class SceneGameWrite : MonoBehaviour
 
 		// reset color for old m_goLastClickedTile
 		if (m_goLastClickedTile != null && GridContainsTile(m_goGridSource, m_goLastClickedTile)) {
-			m_goLastClickedTile.GetComponent<Image> ().color = m_goLastClickedColor;
+			m_goLastClickedTile.GetComponent<Image> ().color = m_ColorLastClicked;
 		}
 		
 		// set last clicked tiles color to highlighted & store normal color 
 		if (objLastClicked != null) {
-			m_goLastClickedColor = objLastClicked.GetComponent<Image> ().color;
+			m_ColorLastClicked = objLastClicked.GetComponent<Image> ().color;
 			// Yellow marks the selected tile; its previous color is saved for later restoring.
 			objLastClicked.GetComponent<Image> ().color = new Color32 (0xE1, 0xE1, 0x00, 0xFF);
 		}

@@ -26,9 +26,9 @@ public class Splash : MonoBehaviour
             if (AppConfig.Platform == AppConfig.PF_ANDROID)
             {
                 // Ads are set up only on Android. The ID list must hold at least two entries.
-                string[] usAdUnitIDs = AppConfig.GetAdUnitIDs(AppSettings.language_index, AppConfig.GetDistributionPlatform());
+                string[] arrAdUnitIDs = AppConfig.GetAdUnitIDs(AppSettings.language_index, AppConfig.GetDistributionPlatform());
 
-                Helper.InitAdmobAds(usAdUnitIDs[0], usAdUnitIDs[1], AppConfig.ADMOB_COPPA_ON);
+                Helper.InitAdmobAds(arrAdUnitIDs[0], arrAdUnitIDs[1], AppConfig.ADMOB_COPPA_ON);
             }
         }
 

@@ -71,20 +71,20 @@ public class WordPuzzle
             // Lines starting with "//" are comments. This includes the "//$$" marker.
             if (false == sLine.StartsWith("//") && false == bInCommentBlock)
             {
-                string[] parseds = sLine.Split('=');
+                string[] arrFields = sLine.Split('=');
 
                 // Data lines are "english=translation=article". Lines with any other field count
                 // are ignored.
-                if (parseds.Length == 3)
+                if (arrFields.Length == 3)
                 {
-                    bool bIsGenericWord = parseds[0].StartsWith("*");
+                    bool bIsGenericWord = arrFields[0].StartsWith("*");
                     // This is checked before the "*" is stripped, so "*number_..." never counts as
                     // a number.
-                    bool bIsNumber = parseds[0].StartsWith("number_");
+                    bool bIsNumber = arrFields[0].StartsWith("number_");
 
                     if (true == bIsGenericWord)
                     {
-                        parseds[0] = parseds[0].Substring(1);
+                        arrFields[0] = arrFields[0].Substring(1);
                     }
 
                     // Number mode keeps only number entries, whatever the generic flag. Otherwise
@@ -93,7 +93,7 @@ public class WordPuzzle
                     {
                         if (true == bIsNumber)
                         {
-                            puzzleWordsList.Add(new PuzzleWord(parseds[0], parseds[1], parseds[2]));
+                            puzzleWordsList.Add(new PuzzleWord(arrFields[0], arrFields[1], arrFields[2]));
                             iGood++;
                         }
                     }
@@ -101,7 +101,7 @@ public class WordPuzzle
                     {
                         if (false == bIsNumber)
                         {
-                            puzzleWordsList.Add(new PuzzleWord(parseds[0], parseds[1], parseds[2]));
+                            puzzleWordsList.Add(new PuzzleWord(arrFields[0], arrFields[1], arrFields[2]));
                             iGood++;
                         }
                     }
@@ -155,8 +155,8 @@ public class WordPuzzle
         {
             sTranslation = sStripped;
         }
-        int iLen = m_Random.Next(0, sTranslation.Length);
-        sLetter = sTranslation[iLen].ToString();
+        int iLetter = m_Random.Next(0, sTranslation.Length);
+        sLetter = sTranslation[iLetter].ToString();
 
         return sLetter;
     }
